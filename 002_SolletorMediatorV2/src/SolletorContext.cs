@@ -39,7 +39,7 @@ namespace Solletor.MediatorV2
 
         private void BuildProductModel(DbModelBuilder modelBuilder)
         {
-            modelBuilder.Entity<ProductDiscount>()
+            modelBuilder.Entity<Product>()
                 .ToTable("Product");
 
             modelBuilder.Entity<Product>()
