@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Solletor.MediatorV2;
@@ -16,35 +17,26 @@ namespace Solletor.Example
             productMediator.List().ForEach(Print);
 
             Console.WriteLine("ListActiveWithDiscounts:");
-            foreach (var product in productMediator.ListActiveWithDiscounts())
-            {
-                Console.WriteLine($"  {product.Id} {product.Name}: {string.Join(", ", product.ProductDiscounts.Select(e => e.DiscountPercent))}");
-            }
+            productMediator.ListActiveWithDiscounts().ForEach(e => Print(e.Id, e.ProductDiscounts.Select(d => d.DiscountPercent)));
 
             Console.WriteLine("GetActiveProductsV2:");
-            foreach (var productDto in productMediator.GetActiveProductsV2())
-            {
-                Console.WriteLine($"  {productDto.Id}: {string.Join(", ", productDto.ProductDiscounts.Select(e => e.DiscountPercentage))}");
-            }
+            productMediator.GetActiveProductsV2().ForEach(e => Print(e.Id, e.ProductDiscounts.Select(d => d.DiscountPercentage)));
 
             Console.WriteLine("Get:");
             Print(productMediator.Get(productId));
 
             Console.WriteLine("ProductDiscountMediator.ListActive:");
-            foreach (var productDiscount in new ProductDiscountMediator().ListActive(productId))
-            {
-                Console.WriteLine($"  {productDiscount.Id}: {productDiscount.DiscountPercent} from {productDiscount.StartDate:yyyy-MM-dd} to {productDiscount.EndDate:yyyy-MM-dd}");
-            }
+            Print(productId, new ProductDiscountMediator().ListActive(productId).Select(e => e.DiscountPercent));
 
             if (args.Length < 3)
             {
                 return;
             }
 
-            var changed = productMediator.Get(productId);
-            changed.Name = args[1];
-            changed.Price = decimal.Parse(args[2], CultureInfo.InvariantCulture);
-            productMediator.Update(changed);
+            var product = productMediator.Get(productId);
+            product.Name = args[1];
+            product.Price = decimal.Parse(args[2], CultureInfo.InvariantCulture);
+            productMediator.Update(product);
 
             Console.WriteLine("Get after Update:");
             Print(productMediator.Get(productId));
@@ -53,6 +45,11 @@ namespace Solletor.Example
         private static void Print(Product product)
         {
             Console.WriteLine($"  {product.Id} {product.Name}: price {product.Price}, active {product.IsActive}, outlet {product.IsOutlet}");
+        }
+
+        private static void Print(int productId, IEnumerable<decimal> discountPercents)
+        {
+            Console.WriteLine($"  {productId}: discounts {string.Join(", ", discountPercents)}");
         }
     }
 }
