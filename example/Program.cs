@@ -25,7 +25,7 @@ namespace Solletor.Example
             Console.WriteLine("Get:");
             Print(productMediator.Get(productId));
 
-            Console.WriteLine("ProductDiscountMediator.ListActive:");
+            Console.WriteLine("ListActive:");
             Print(productId, new ProductDiscountMediator().ListActive(productId).Select(e => e.DiscountPercent));
 
             if (args.Length < 3)

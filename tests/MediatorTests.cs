@@ -22,7 +22,7 @@ namespace Solletor.Tests
                 var command = connection.CreateCommand();
                 command.CommandText = File.ReadAllText("schema.sql") +
                     "INSERT INTO Product VALUES (1, 'Chair', 49.9, 1, 0), (2, 'Lamp', 19.5, 1, NULL), (3, 'Desk', 120, 0, 1);" +
-                    "INSERT INTO ProductDiscount VALUES (1, 1, 10, date('now', '-2 days'), date('now', '+2 days')), (2, 1, 25, '2020-01-01', '2020-02-01')," +
+                    "INSERT INTO ProductDiscount VALUES (1, 1, 10, date('now', '-2 days'), date('now', 'localtime')), (2, 1, 25, '2020-01-01', '2020-02-01')," +
                     " (3, 1, 15, date('now', '+2 days'), date('now', '+4 days')), (4, 2, 5, date('now', '-1 days'), date('now', '+1 days'));";
                 command.ExecuteNonQuery();
             }

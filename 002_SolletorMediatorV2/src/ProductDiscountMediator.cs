@@ -11,7 +11,7 @@ namespace Solletor.MediatorV2
             using (var context = new SolletorContext())
             {
                 var now = DateTime.Now;
-                return context.ProductDiscounts.Where(e => e.ProductId == productId && e.EndDate > now && e.StartDate < now).ToList();
+                return context.ProductDiscounts.Where(e => e.ProductId == productId && e.EndDate >= now.Date && e.StartDate < now).ToList();
             }
         }
     }

@@ -54,7 +54,7 @@ namespace Solletor.MediatorV2
                     IsActive = product.IsActive,
                     ProductDiscounts = context.ProductDiscounts.Where(productDiscount =>
                                           productDiscount.ProductId == product.Id &&
-                                          productDiscount.EndDate > now && productDiscount.StartDate < now)
+                                          productDiscount.EndDate >= now.Date && productDiscount.StartDate < now)
                                             .Select(productDiscount => new ProductDiscountDTO
                                             {
                                                 DiscountPercentage = productDiscount.DiscountPercent

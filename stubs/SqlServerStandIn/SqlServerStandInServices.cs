@@ -1,5 +1,6 @@
 // Stands in for SQL Server, which no machine here has: Entity Framework's own SQL Server
 // provider writes the SQL, and Microsoft.Data.Sqlite runs it on an SQLite file.
+using System;
 using System.Data.Common;
 using System.Data.Entity.Core.Common;
 using System.Data.Entity.Core.Common.CommandTrees;
@@ -55,9 +56,19 @@ namespace SqlServerStandIn
                 var command = new SqliteCommand(text);
                 foreach (DbParameter parameter in sqlServerCommand.Parameters)
                 {
-                    command.Parameters.AddWithValue(parameter.ParameterName, parameter.Value);
+                    command.Parameters.Add(new DateParameter { ParameterName = parameter.ParameterName, Value = parameter.Value });
                 }
                 return command;
+            }
+        }
+
+        // As in SQL Server, a date equals its midnight if midnight is sent as a date.
+        private class DateParameter : SqliteParameter
+        {
+            public override object Value
+            {
+                get { return base.Value; }
+                set { base.Value = value is DateTime date && date == date.Date ? DateOnly.FromDateTime(date) : value; }
             }
         }
     }
